@@ -6,8 +6,8 @@ public class Sound : MonoBehaviour {
     public Button soundButton;
 
     void Start() {
-        AudioListener.pause = false;
-        soundButton.GetComponent<Image>().sprite = soundOn;
+        AudioListener.pause = PlayerPrefs.GetInt("SoundOnOrOff", 0) != 0;
+        soundButton.GetComponent<Image>().sprite = AudioListener.pause ? SoundOf : soundOn;
     }
     void Awake() {
         // A missing key reads as 0, so a first launch starts with sound unpaused.
@@ -24,10 +24,10 @@ public class Sound : MonoBehaviour {
         // sprite, decides which way the toggle goes.
         if (AudioListener.pause == true) {
             AudioListener.pause = false;
-            PlayerPrefs.SetInt("SoundOnOrOff", 1);
+            PlayerPrefs.SetInt("SoundOnOrOff", 0);
             soundButton.GetComponent<Image>().sprite = soundOn;
         } else {
-            PlayerPrefs.SetInt("SoundOnOrOff", 0);
+            PlayerPrefs.SetInt("SoundOnOrOff", 1);
             AudioListener.pause = true;
             soundButton.GetComponent<Image>().sprite = SoundOf;
         }

@@ -156,17 +156,18 @@ public class JobTests
     [Fact]
     public void SoundToggle()
     {
-        PlayerPrefs.SetInt("SoundOnOrOff", 1);
+        PlayerPrefs.SetInt("SoundOnOrOff", 0);
         Menu();
         var sound = GameObject.Find("Sound").GetComponent<Sound>();
         var image = sound.soundButton.GetComponent<Image>();
         Assert.Same(sound.soundOn, image.sprite);
         Assert.Contains("sound off", Run("SoundOnOffSprite"));
-        Assert.Equal((sound.SoundOf, 0), (image.sprite, PlayerPrefs.GetInt("SoundOnOrOff")));
+        Assert.Equal((sound.SoundOf, 1), (image.sprite, PlayerPrefs.GetInt("SoundOnOrOff")));
         Assert.Contains("sound on", Run("SoundOnOffSprite"));
-        Assert.Equal((sound.soundOn, 1), (image.sprite, PlayerPrefs.GetInt("SoundOnOrOff")));
+        Assert.Equal((sound.soundOn, 0), (image.sprite, PlayerPrefs.GetInt("SoundOnOrOff")));
         Run("SoundOnOffSprite");
-        Assert.Contains("sound on", Menu());
+        Assert.Contains("sound off", Menu());
+        Assert.Same(GameObject.Find("Sound").GetComponent<Sound>().SoundOf, GameObject.Find("SoundButton").GetComponent<Image>().sprite);
     }
 
     [Fact]
