@@ -128,15 +128,13 @@ public class LevelSelection : MonoBehaviour {
 
     public void MoreUs()
     {
-        string link = "https://play.google.com/store/apps/dev?id=0000000000000000000&hl=en";
-        Application.OpenURL(link);
+        Application.OpenURL("https://play.google.com/store/apps/dev?id=0000000000000000000&hl=en");
     }
 
     public void RateUs()
     {
 
-        string link = "https://play.google.com/store/apps/details?id=com.example.zoo.animal.transport.game";
-        Application.OpenURL(link);
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.zoo.animal.transport.game");
     }
 
 
