@@ -97,9 +97,9 @@ public class LevelSelection : MonoBehaviour {
 
 
 
-    public void OnLevelSelect(int l)
+    public void OnLevelSelect(int level)
     {
-        PlayerPrefs.SetInt("Level", l);
+        PlayerPrefs.SetInt("Level", level);
         LevelPanel.SetActive(false);
         LoadingPanel.SetActive(true);
         SceneManager.LoadSceneAsync("GamePlay");
