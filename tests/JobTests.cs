@@ -1,4 +1,4 @@
-// One test a job of shared/JOBS.md, named after it, through the example's scenes. One class, so
+// One test a job, named after it, through the example's scenes. One class, so
 // the tests run one at a time: the engine's state is global.
 using System;
 using System.IO;
